@@ -51,17 +51,16 @@ namespace SilverlightApplication2 {
 
         public Organization() {
             Departments = new ObservableCollection<Department>();
-            Departments.CollectionChanged += EmployeesCollection_CollectionChanged;
+            Departments.CollectionChanged += DepartmentsCollection_CollectionChanged;
         }
 
         /// <summary>
-        /// Despite the names, this handles department additions and sets their Parent; only the
-        /// first new item is handled.
+        /// Sets the Parent of an added department; only the first new item is handled.
         /// </summary>
-        private void EmployeesCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
+        private void DepartmentsCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
             if (e.Action == NotifyCollectionChangedAction.Add) {
-                IPath person = e.NewItems[0] as IPath;
-                person.Parent = this;
+                IPath department = e.NewItems[0] as IPath;
+                department.Parent = this;
             }
         }
         public string Name { get; set; }
